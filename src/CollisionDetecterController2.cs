@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// Start and Update are empty, so this adds no behaviour.
+/// </summary>
+public class CollisionDetecterController2: MonoBehaviour {
+
+	// Use this for initialization
+	void Start () {
+	
+
+	}
+	
+
+
+	// Update is called once per frame
+	void Update () {
+
+
+	
+	}
+
+
+
+
+
+
+
+
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class CarController : MonoBehaviour
+{
+    public static int destinationcount;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class NewBulletsPooling : MonoBehaviour
+{
+    public static bool isBulletFired;
+}

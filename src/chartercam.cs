@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// The game's scripts only switch this on and off.
+/// </summary>
+public class chartercam : MonoBehaviour
+{
+}

@@ -151,6 +151,7 @@ public class Level
         heroScript.bargun = bargun;
         heroScript.barcutter = barcutter;
         heroScript.helijoy1 = Make("helijoy1");
+        heroScript.bloodscreen = Make("bloodscreen", "Untagged", null, false);
         heroScript.bloodparticles = Engine.Prefab("blood");
     }
 

@@ -1,39 +1,47 @@
-using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
 // The game keeps its state in statics: tests run one after another.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Each test starts from an empty stand-in scene; helpers build objects the way a level holds them.
+// Each test starts from a reset stand-in; levels come from the example's Level builder.
 public abstract class Scene
 {
     protected Scene()
     {
         Engine.Reset();
+        HeroController.convcount = 0;
+        TimeController.isGamePaused = false;
     }
 
     protected static GameObject Make(string name, string tag = "Untagged", GameObject parent = null, Vector3 position = default(Vector3))
     {
-        GameObject g = new GameObject(name);
-        g.tag = tag;
-        if (parent != null) g.transform.parent = parent.transform;
-        g.transform.position = position;
-        return g;
+        return Level.Make(name, tag, parent, true, position);
     }
 
-    protected static T Add<T>(GameObject g) where T : Component
+    // A level with its hero shown and one frame run, so every script has started.
+    protected static Level Play(int index)
     {
-        return g.AddComponent<T>();
+        Level level = new Level(index);
+        level.hero.SetActive(true);
+        Engine.Step(0.02f);
+        return level;
     }
 
-    protected static Collision Hit(GameObject g)
+    protected static GameObject Spawn(Level level, Vector3 position, string tag = "Enemy")
     {
-        return new Collision(g.GetComponent<Collider>());
+        GameObject enemy = Object.Instantiate(level.enemyPrefab, position, Quaternion.identity);
+        enemy.tag = tag;
+        return enemy;
     }
 
     protected static void Frames(float seconds)
     {
         Engine.Run(seconds);
+    }
+
+    protected static bool Logged(string text)
+    {
+        return Debug.logs.Exists(line => line.Contains(text));
     }
 }

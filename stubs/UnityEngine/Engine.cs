@@ -36,6 +36,8 @@ namespace UnityEngine
         static readonly List<KeyValuePair<Object, double>> destroys = new List<KeyValuePair<Object, double>>();
         static readonly Dictionary<KeyValuePair<Type, string>, MethodInfo> methods = new Dictionary<KeyValuePair<Type, string>, MethodInfo>();
         static int frameCount;
+        // Waits end on the frame that reaches them, whatever the rounding of the frame times.
+        const double Epsilon = 1e-5;
 
         public static void Reset()
         {
@@ -94,13 +96,13 @@ namespace UnityEngine
             foreach (MonoBehaviour b in scripts)
                 if (b.isActiveAndEnabled) Call(b, "Update", null);
 
-            foreach (Pending p in invokes.FindAll(p => p.at <= Time.now))
+            foreach (Pending p in invokes.FindAll(p => p.at <= Time.now + Epsilon))
             {
                 invokes.Remove(p);
                 if (p.owner) Call(p.owner, p.name, null);
             }
             foreach (Routine r in routines.ToArray())
-                if (!r.done && r.frame < frameCount && r.wakeAt <= Time.now && (r.operation == null || r.operation.isDone)) Advance(r);
+                if (!r.done && r.frame < frameCount && r.wakeAt <= Time.now + Epsilon && (r.operation == null || r.operation.isDone)) Advance(r);
             routines.RemoveAll(r => r.done);
 
             foreach (UnityEngine.AI.NavMeshAgent agent in Live<UnityEngine.AI.NavMeshAgent>()) agent.Tick(Time.deltaTime);
@@ -110,7 +112,7 @@ namespace UnityEngine
             GUI.drawn.Clear();
             foreach (MonoBehaviour b in Live<MonoBehaviour>()) Call(b, "OnGUI", null);
 
-            foreach (KeyValuePair<Object, double> d in destroys.FindAll(d => d.Value <= Time.now))
+            foreach (KeyValuePair<Object, double> d in destroys.FindAll(d => d.Value <= Time.now + Epsilon))
             {
                 destroys.Remove(d);
                 DestroyNow(d.Key);

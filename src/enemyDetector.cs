@@ -61,14 +61,16 @@ public class enemyDetector : MonoBehaviour {
 	void Update () {
 
         // Beyond 1.5 units the fight resets: enemy hits on the player stop, the punch count
-        // returns to zero, and every running coroutine on this component is stopped.
+        // returns to zero, and the fight's coroutines are stopped; enemyDeath runs on.
         if (PlayerDetector.distance >= 1.5f)
         {
             bar2.playerHealth = false;
             enemyCanAct = false;
             transform.GetComponent<LookAtTarget2>().enabled = false;
             enemyLifeCount = 0;
-            StopAllCoroutines();
+            StopCoroutine("enemyAction");
+            StopCoroutine("enemyReact");
+            StopCoroutine("playerReact");
             DetectEnemyNum.anicontroller = true;
         }
 

@@ -363,7 +363,7 @@ public class EnemyTests : Scene
     static void Emits(Type type, float period, float push)
     {
         GameObject emitter = Make("emitter");
-        Component script = (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(emitter, null);
+        Component script = Add(emitter, type);
         type.GetField("Missile").SetValue(script, Tagged("Missile"));
         type.GetField("MissilePos").SetValue(script, Make("muzzle"));
         Frames(0.02f);

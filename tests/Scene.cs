@@ -35,6 +35,12 @@ public abstract class Scene
         return enemy;
     }
 
+    // AddComponent for a script type chosen at run time.
+    protected static Component Add(GameObject g, System.Type type)
+    {
+        return (Component)typeof(GameObject).GetMethod("AddComponent").MakeGenericMethod(type).Invoke(g, null);
+    }
+
     protected static void Frames(float seconds)
     {
         Engine.Run(seconds);

@@ -47,7 +47,6 @@ namespace UnityEngine
         internal bool isAsset;
         internal bool active = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool withTransform)
         {
@@ -163,8 +162,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T GetComponentInParent<T>() { return go.GetComponentInParent<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
-        public void SendMessage(string methodName, object value = null) { go.SendMessage(methodName, value); }
-        public void SendMessageUpwards(string methodName, object value = null) { go.SendMessageUpwards(methodName, value); }
 
         internal Component Copy()
         {

@@ -842,7 +842,7 @@ public class HeroController : MonoBehaviour
                 }
             }
         }
-        foreach (GameObject a in enemies)
+        foreach (GameObject a in benemies)
         {
             if (Vector3.Distance(a.transform.position, transform.position) <= 2)
             {
@@ -909,7 +909,7 @@ public class HeroController : MonoBehaviour
                 }
             }
         }
-        foreach (GameObject a in enemies)
+        foreach (GameObject a in benemies)
         {
             if (Vector3.Distance(a.transform.position, transform.position) <= 2)
             {

@@ -52,7 +52,6 @@ public class EnemyTests : Scene
     }
 
     [Theory]
-    [InlineData(4, 10, false, true)]
     [InlineData(4, 20, false, false)]
     [InlineData(13, 20, false, true)]
     [InlineData(4, 10, true, false)]

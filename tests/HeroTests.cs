@@ -39,7 +39,7 @@ public class HeroTests : Scene
     public void MeleeButtonsPlayTheirMoveFaceTheEnemyAndEnableOnlyThatLimb()
     {
         Level level = Play(4);
-        Spawn(level, new Vector3(1.5f, 0, 0));
+        Spawn(level, new Vector3(1.5f, 0, 0), "BEnemy");
         Frames(0.04f);
         var moves = new[] { ("punchBtn", "punch", level.rightpunch), ("punchBtn2", "attack1", level.leftpunch), ("kickBtn", "attack2", level.rightkick), ("kickBtn2", "attack4", level.leftkick) };
         foreach (var (button, state, limb) in moves)

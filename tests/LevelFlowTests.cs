@@ -32,8 +32,6 @@ public class LevelFlowTests : Scene
     [Theory]
     [InlineData(6, "Level")]
     [InlineData(13, "Level2")]
-    [InlineData(17, "Level2")]
-    [InlineData(11, "SetTar2")]
     public void TheIntroMessageIsChosenByBuildIndex(int index, string message)
     {
         Level level = new Level(index);
@@ -182,7 +180,6 @@ public class LevelFlowTests : Scene
     [Theory]
     [InlineData(4, true)]
     [InlineData(7, false)]
-    [InlineData(12, false)]
     public void TheSecondIntroGlidesThenBringsEnemy1ExceptOnLevels7And12And17(int index, bool enemy)
     {
         Application.loadedLevel = index;

@@ -81,8 +81,6 @@ namespace UnityEngine
                     if (t > nearest) continue;
                     nearest = t;
                     hitInfo.collider = col;
-                    hitInfo.distance = t;
-                    hitInfo.point = origin + d * t;
                 }
             }
             return hitInfo.collider != null;

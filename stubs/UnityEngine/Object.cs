@@ -25,7 +25,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) { return !IsNull(o); }
         public override bool Equals(object other) { return other is Object o ? this == o : other == null && IsNull(this); }
         public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
-        public override string ToString() { return name; }
 
         public static void Destroy(Object obj) { Destroy(obj, 0f); }
         public static void Destroy(Object obj, float t) { if (!IsNull(obj)) Engine.ScheduleDestroy(obj, t); }
@@ -204,7 +203,6 @@ namespace UnityEngine
             return routine == null ? null : Engine.StartRoutine(this, routine, methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopRoutines(this, methodName); }
-        public void StopAllCoroutines() { Engine.StopRoutines(this, null); }
 
         internal override void OnCopied() { base.OnCopied(); started = false; }
     }
@@ -241,7 +239,6 @@ namespace UnityEngine
                 Engine.Sync(gameObject);
             }
         }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int index) { return children[index]; }
         public Vector3 forward { get { return rotation * Vector3.forward; } }
         public Vector3 up { get { return rotation * Vector3.up; } }

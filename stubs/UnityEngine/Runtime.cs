@@ -26,7 +26,7 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && mouseButtonDown; }
     }
 
-    public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android, IPhonePlayer }
+    public enum RuntimePlatform { WindowsPlayer, LinuxPlayer, Android }
 
     public static class Application
     {

@@ -1,26 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Beside lvlStart; once enabled, spawns the enemy prefab at each spawn point every spawnTime seconds.
+/// One of the spawners lvlStart enables by type; it spawns as EnemySpawnerBase says.
 /// </summary>
-public class EnemySpawner3 : MonoBehaviour
+public class EnemySpawner3 : EnemySpawnerBase
 {
-    public GameObject enemy;
-    public Transform[] spawnPoints = new Transform[0];
-    public float spawnTime = 3f;
-    float timer;
-
-    // Update is called once per frame
-    void Update()
-    {
-        timer += Time.deltaTime;
-        if (timer >= spawnTime)
-        {
-            timer = 0f;
-            foreach (Transform point in spawnPoints)
-            {
-                Instantiate(enemy, point.position, point.rotation);
-            }
-        }
-    }
 }

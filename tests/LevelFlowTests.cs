@@ -257,10 +257,10 @@ public class LevelFlowTests : Scene
     {
         GameObject enemy = Engine.Prefab("enemy");
         enemy.tag = "Enemy";
-        MonoBehaviour spawner = (MonoBehaviour)Add(Make("camera"), type);
+        EnemySpawnerBase spawner = (EnemySpawnerBase)Add(Make("camera"), type);
         spawner.enabled = false;
-        type.GetField("enemy").SetValue(spawner, enemy);
-        type.GetField("spawnPoints").SetValue(spawner, new[] { Make("a", "Untagged", null, new Vector3(5, 0, 0)).transform, Make("b", "Untagged", null, new Vector3(0, 0, 5)).transform });
+        spawner.enemy = enemy;
+        spawner.spawnPoints = new[] { Make("a", "Untagged", null, new Vector3(5, 0, 0)).transform, Make("b", "Untagged", null, new Vector3(0, 0, 5)).transform };
         Frames(4f);
         Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
         spawner.enabled = true;

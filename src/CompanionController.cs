@@ -33,6 +33,8 @@ public class CompanionController : MonoBehaviour
         companiondistance = Vector3.Distance(transform.position,player.transform.position);
         // Searched every frame, so spawned or destroyed enemies are seen at once.
         enemies = GameObject.FindGameObjectsWithTag("Enemy");
+        // Cleared each frame, so the companion punches only while an enemy is in reach.
+        CompanionAnimator.SetBool("isPunch", false);
         foreach (GameObject EnemyAtack in enemies)
         {
             // Reach is each enemy's own stopping distance, so every Enemy needs a NavMeshAgent,

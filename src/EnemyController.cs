@@ -250,6 +250,7 @@ public class EnemyController : MonoBehaviour
             }
             else
             {
+                newagent.SetDestination(transform.position);
                 transform.GetComponent<Animator>().SetBool("isidle", true);
                 transform.GetComponent<Animator>().SetBool("isRunning", false);
                 transform.GetComponent<Animator>().SetBool("isAttack1", false);

@@ -581,7 +581,7 @@ public class HeroController : MonoBehaviour
                     a.GetComponent<Animator>().SetBool("isRunning", false);
                 }
             }
-            if (GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount >= 0)
+            if (GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount <= 0)
             {
                 if (a.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("attack"))
                 {
@@ -651,7 +651,7 @@ public class HeroController : MonoBehaviour
                     a.GetComponent<Animator>().SetBool("isRunning", false);
                 }
             }
-            if (GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount >= 50)
+            if (GameObject.FindWithTag("MainCamera").GetComponent<herohealth>().lifecount <= 0)
             {
                 if (a.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("attack"))
                 {
@@ -1544,7 +1544,7 @@ public class HeroController : MonoBehaviour
         rodused.GetComponent<CapsuleCollider>().enabled = false;
         cutterused.GetComponent<CapsuleCollider>().enabled = false;
         rightpunch.GetComponent<CapsuleCollider>().enabled = false;
-        rightkick.GetComponent<CapsuleCollider>().enabled = true;
+        rightkick.GetComponent<CapsuleCollider>().enabled = false;
         leftpunch.GetComponent<AudioSource>().PlayOneShot(punchsound);
         leftkick.GetComponent<CapsuleCollider>().enabled = false;
         leftpunch.GetComponent<CapsuleCollider>().enabled = false;
@@ -1964,6 +1964,12 @@ public class HeroController : MonoBehaviour
 
     IEnumerator LevelComplete()
     {
+        // Update starts this every frame once a kill target is met; only the first run goes on.
+        if (islevelcomplete)
+        {
+            yield break;
+        }
+        islevelcomplete = true;
         yield return new WaitForSeconds(0.01f);
         btns.SetActive(false);
         joysticks.SetActive(false);

@@ -55,6 +55,7 @@ public class enemyDetector : MonoBehaviour {
         canPunch2 = false;
         enemyCanAct = false;
         enemyLifeCount = 0;
+        bar2.playerHealth = false;
     }
 	
 	// Update is called once per frame
@@ -75,7 +76,7 @@ public class enemyDetector : MonoBehaviour {
         }
 
             // At exactly 1.5 both this branch and the reset above run in the same frame.
-            if (!enemyCanAct && PlayerDetector.distance <= 1.5f)
+            if (!enemyCanAct && !bar2.playerHealth && PlayerDetector.distance <= 1.5f)
             {
                 // The enemy attacks back only in scenes with build index 3, 8 or 13.
                 if (Application.loadedLevel == 3 || Application.loadedLevel == 8 || Application.loadedLevel == 13)
@@ -86,6 +87,7 @@ public class enemyDetector : MonoBehaviour {
             else if (enemyCanAct)
             {
                 StopCoroutine("enemyAction");
+                bar2.playerHealth = false;
             }
             // Each landed punch raises enemyLifeCount. At 1 and 2 a child of the enemy's first
             // child is hidden, and at 3 the enemy dies. If that child is already destroyed, the

@@ -48,7 +48,7 @@ public class herohealth : MonoBehaviour
 		if (lifecount >= 0f) {
 			healthbar.GetComponent<UnityEngine.UI.Image>().fillAmount = lifecount;
 		} 
-		else {
+		else if (!lifeEnd) {
 			lifeEnd = true;
 			buttons.SetActive (false);
 			joystick.SetActive(false);

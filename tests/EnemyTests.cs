@@ -117,6 +117,9 @@ public class EnemyTests : Scene
         Assert.Equal(new Vector3(0, 0, -1), companion.transform.forward);
         Assert.True(Animator(enemy).GetBool("isReact"));
         Assert.Contains(controller.hitsound, enemy.GetComponent<AudioSource>().oneShots);
+        enemy.transform.position = new Vector3(0, 0, -2);
+        Frames(0.02f);
+        Assert.False(Animator(companion).GetBool("isPunch"));
     }
 
     [Fact]
@@ -224,11 +227,13 @@ public class EnemyTests : Scene
     {
         GameObject hero, enemy;
         enemyDetector fight = Fight(out hero, out enemy);
+        fight.punchSound = new AudioClip();
         Assert.True(bar2.playerHealth);
         Frames(0.5f);
         if (punch) fight.btn_Punch();
         Frames(0.8f);
         Assert.Equal(struck, hero.GetComponent<Animation>().IsPlaying("hit"));
+        Assert.Single(fight.GetComponent<AudioSource>().oneShots, clip => clip == fight.punchSound);
     }
 
     [Theory]

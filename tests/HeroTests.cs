@@ -323,6 +323,9 @@ public class HeroTests : Scene
         Frames(2f);
         Assert.True(level.successDialog.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        int waiting = Engine.Waiting;
+        Frames(0.1f);
+        Assert.Equal(waiting, Engine.Waiting);
     }
 
     [Theory]
@@ -344,13 +347,16 @@ public class HeroTests : Scene
         Assert.True(shown.activeSelf);
     }
 
-    [Fact]
-    public void AnAttackingEnemyInReachDrainsLifeUntilTheHeroDies()
+    [Theory]
+    [InlineData("Enemy", 0.99f)]
+    [InlineData("PoliceMan", 0.99f)]
+    [InlineData("BEnemy", 0.995f)]
+    public void AnAttackingEnemyInReachDrainsLifeUntilTheHeroDies(string tag, float lifeAfterASecond)
     {
         Level level = Play(4);
-        Spawn(level, new Vector3(1, 0, 0));
+        Spawn(level, new Vector3(1, 0, 0), tag);
         Frames(1f);
-        Assert.InRange(level.health.lifecount, 0.989f, 0.9915f);
+        Assert.InRange(level.health.lifecount, lifeAfterASecond - 0.001f, lifeAfterASecond + 0.0015f);
         Assert.True(level.hero.GetComponent<Animator>().GetBool("isReact"));
         level.health.lifecount = -0.01f;
         Frames(0.04f);
@@ -382,6 +388,9 @@ public class HeroTests : Scene
         Frames(3.1f);
         Assert.True(level.failedDialog.activeSelf);
         Assert.Equal(0f, Time.timeScale);
+        int waiting = Engine.Waiting;
+        Frames(0.1f);
+        Assert.Equal(waiting, Engine.Waiting);
     }
 
     [Fact]

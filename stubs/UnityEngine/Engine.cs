@@ -64,6 +64,9 @@ namespace UnityEngine
             Debug.logs.Clear();
         }
 
+        // How many coroutines are still waiting to resume.
+        public static int Waiting { get { return routines.FindAll(r => !r.done).Count; } }
+
         // A GameObject kept as an asset, outside the running scene: Instantiate copies it.
         public static GameObject Prefab(string name)
         {

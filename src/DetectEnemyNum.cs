@@ -38,10 +38,10 @@ public class DetectEnemyNum : MonoBehaviour
 
         Vector3 fwd = transform.TransformDirection(Vector3.forward * 1);
         // Offset is added in world space, unrotated; the drawn ray matches the one-unit cast.
-        Debug.DrawRay((transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z)), fwd, Color.red);
+        Debug.DrawRay(transform.position + frontoffSets, fwd, Color.red);
 
         ///////RAYCASTING FROM FRONT/////////
-        if (Physics.Raycast(transform.position + new Vector3(frontoffSets.x, frontoffSets.y, frontoffSets.z), fwd, out hit, 1))
+        if (Physics.Raycast(transform.position + frontoffSets, fwd, out hit, 1))
         {
             {
 

@@ -67,9 +67,7 @@ public class EnemyController : MonoBehaviour
             if (!deathcheck)
             {
                 transform.GetChild(0).GetChild(5).gameObject.GetComponent<Renderer>().material = newmaterial;
-                Vector3 newvector = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-                GameObject newchar = Instantiate(deadcharacter,
-                    newvector, transform.rotation) as GameObject;
+                Instantiate(deadcharacter, transform.position, transform.rotation);
                 Destroy(gameObject);
                 HeroController.KilledEnemyCount++;
                 deathcheck = true;
@@ -117,9 +115,7 @@ public class EnemyController : MonoBehaviour
                 if (!deathcheck)
                 {
                     transform.GetChild(0).GetChild(5).gameObject.GetComponent<Renderer>().material = newmaterial;
-                    Vector3 newvector = new Vector3(transform.position.x, transform.position.y, transform.position.z);
-                    GameObject newchar = Instantiate(deadcharacter,
-                        newvector, transform.rotation) as GameObject;
+                    Instantiate(deadcharacter, transform.position, transform.rotation);
                     
                     Destroy(gameObject);
                     HeroController.KilledEnemyCount++;

@@ -691,7 +691,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -701,7 +701,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -712,7 +712,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     print("My name");
                 }
             }
@@ -723,7 +723,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     if (Application.loadedLevel == 14)
                     {
                         if (isMachineGun == false)
@@ -759,7 +759,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -769,7 +769,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -781,7 +781,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -791,7 +791,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     if (Application.loadedLevel == 14)
                     {
                         if (isMachineGun == false)
@@ -827,7 +827,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -837,7 +837,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -848,7 +848,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -858,7 +858,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     if (Application.loadedLevel == 14)
                     {
                         if (isMachineGun == false)
@@ -894,7 +894,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -904,7 +904,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -915,7 +915,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -925,7 +925,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     if (Application.loadedLevel == 14)
                     {
                         if (isMachineGun == false)
@@ -990,7 +990,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1000,7 +1000,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1011,7 +1011,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -1021,7 +1021,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -1429,7 +1429,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1439,7 +1439,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1450,7 +1450,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -1460,7 +1460,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     if (Application.loadedLevel == 14)
                     {
                         if (isMachineGun == false)
@@ -1496,7 +1496,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1506,7 +1506,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1517,7 +1517,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -1527,7 +1527,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     if (Application.loadedLevel == 14)
                     {
                         if (isMachineGun == false)
@@ -1563,7 +1563,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1573,7 +1573,7 @@ public class HeroController : MonoBehaviour
                 {
                     if (a != null)
                     {
-                        transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                        transform.LookAt(a.transform.position);
                     }
                 }
             }
@@ -1585,7 +1585,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                 }
             }
         }
@@ -1595,7 +1595,7 @@ public class HeroController : MonoBehaviour
             {
                 if (a != null)
                 {
-                    transform.LookAt(new Vector3(a.transform.position.x, a.transform.position.y, a.transform.position.z));
+                    transform.LookAt(a.transform.position);
                     if (Application.loadedLevel == 14)
                     {
                         if (isMachineGun == false)

@@ -58,7 +58,6 @@ public class levlstart : MonoBehaviour
 	{
 		// step is distance per frame, so speed 10 moves 10 units a second at any frame rate.
 		float step = speed * Time.deltaTime;
-		step = speed * Time.deltaTime;
 		if(cameramove)
 		{
 		clone.transform.position = Vector3.MoveTowards (clone.transform.position, heroCube3.transform.position, step);

@@ -53,7 +53,6 @@ public class lvlStartlvl2 : MonoBehaviour
 	void Update ()
 	{
 		float step = speed * Time.deltaTime;
-		step = speed * Time.deltaTime;
 		// MoveTowards never overshoots: speed 10 at 60 fps moves at most about 0.17 units per
 		// frame.
 		if (cameramove) {

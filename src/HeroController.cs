@@ -1631,7 +1631,7 @@ public class HeroController : MonoBehaviour
                     print(isRoommateHit + " Roommate");
                     isRoommateHit = true;
                     lifeenemylevel4--;
-                    GameObject bloodEffect = (GameObject)Instantiate(bloodparticles, new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 1, hit.collider.transform.position.z), hit.collider.transform.rotation);
+                    GameObject bloodEffect = Instantiate(bloodparticles, new Vector3(hit.collider.transform.position.x, hit.collider.transform.position.y + 1, hit.collider.transform.position.z), hit.collider.transform.rotation);
                     Destroy(bloodEffect, 1);
                     if (lifeenemylevel4 <= 2)
                     {
@@ -1671,7 +1671,7 @@ public class HeroController : MonoBehaviour
                     hit.collider.gameObject.GetComponent<Animator>().Play("hit");
                     GetComponent<AudioSource>().PlayOneShot(hitsound);
                     hit.gameObject.GetComponent<EnemyController>().enemylifecount--;
-                    GameObject bloodEffect = (GameObject)Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles, new Vector3(hit.transform.position.x, hit.transform.position.y + 1, hit.transform.position.z), hit.transform.rotation);
+                    GameObject bloodEffect = Instantiate(hit.gameObject.GetComponent<EnemyController>().bloodparticles, new Vector3(hit.transform.position.x, hit.transform.position.y + 1, hit.transform.position.z), hit.transform.rotation);
                     Destroy(bloodEffect, 1);
                 }
             }

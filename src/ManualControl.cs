@@ -8,9 +8,9 @@ public class ManualControl : MonoBehaviour {
 		// Only the Windows player hides the joystick and drives it from keyboard axes.
 		if(Application.platform == RuntimePlatform.WindowsPlayer)//for windows version
 		{
-			if(( (EasyJoystick)Joystick)!=null){
-				((EasyJoystick)Joystick).visible=false;
-				((EasyJoystick)Joystick).On_Manual( new Vector2(Input.GetAxis("Horizontal"),Input.GetAxis("Vertical")) );
+			if(Joystick!=null){
+				Joystick.visible=false;
+				Joystick.On_Manual( new Vector2(Input.GetAxis("Horizontal"),Input.GetAxis("Vertical")) );
 			}
 		}
 	}

@@ -25,7 +25,7 @@ public class chunks2 : MonoBehaviour {
 		if (chunkschk)
 		{
 			chunkschk = false;
-			bullet = Instantiate(Missile, MissilePos.transform.position, MissilePos.transform.rotation) as GameObject;
+			bullet = Instantiate(Missile, MissilePos.transform.position, MissilePos.transform.rotation);
 			StartCoroutine("BulletsFake");
 		}
 		if (bullet) 

@@ -27,7 +27,7 @@ public class chunks3 : MonoBehaviour {
         if (chunkschk)
         {
             chunkschk = false;
-            bullet = Instantiate(Missile, MissilePos.transform.position, MissilePos.transform.rotation) as GameObject;
+            bullet = Instantiate(Missile, MissilePos.transform.position, MissilePos.transform.rotation);
             StartCoroutine("BulletsFake");
         }
         if (bullet)

@@ -33,7 +33,7 @@ public class fireController : MonoBehaviour {
             chunksclone = Instantiate(chunks, this.transform.position, this.transform.rotation);
             Destroy(chunksclone, 0.1f);
             GetComponent<AudioSource>().PlayOneShot(shotSound);
-            bulletclones = Instantiate(bullets, bulletPos.position, bulletPos.rotation) as GameObject;
+            bulletclones = Instantiate(bullets, bulletPos.position, bulletPos.rotation);
             isBulletFired = false;
         }
         // Only the latest clone is tracked. An older one stops moving once replaced. Each clone

@@ -267,7 +267,7 @@ public class lvlStart : MonoBehaviour
 		map.transform.GetChild (0).GetChild (0).GetChild (1).GetComponent<UnityEngine.UI.Image> ().enabled = false;
 		map.transform.GetChild (0).GetChild (1).GetComponent<UnityEngine.UI.Image> ().enabled = false;
 
-		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation)as GameObject;
+		GameObject houseblast = Instantiate (blastparticles, newposition.transform.position, newposition.transform.rotation);
 		Destroy (houseblast, 0.5f);
 		newposition.AddComponent<Rigidbody> ();
 		newposition.GetComponent<AudioSource> ().enabled = false;

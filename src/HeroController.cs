@@ -1873,14 +1873,14 @@ public class HeroController : MonoBehaviour
     {
         if (Application.loadedLevel == 4 || Application.loadedLevel == 11)
         {
-            if (hit.GetComponent<Collider>().tag == "Door")
+            if (hit.tag == "Door")
             {
                 if (GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(0).IsTag("Action"))
                 {
-                    print("Key is Opening " + hit.GetComponent<Collider>().name);
+                    print("Key is Opening " + hit.name);
 
-                    hit.GetComponent<Collider>().GetComponent<Rigidbody>().isKinematic = false;
-                    hit.GetComponent<Collider>().GetComponent<DoorRotate>().enabled = true;
+                    hit.GetComponent<Rigidbody>().isKinematic = false;
+                    hit.GetComponent<DoorRotate>().enabled = true;
                     GetComponent<AudioSource>().PlayOneShot(dooropensound);
                     StartCoroutine("LevelComplete");
                 }
@@ -1888,21 +1888,21 @@ public class HeroController : MonoBehaviour
         }
         if (Application.loadedLevel == 8)
         {
-            if (hit.GetComponent<Collider>().tag == "Door")
+            if (hit.tag == "Door")
             {
                 if (GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(0).IsTag("Action"))
                 {
                     isDoorOpened = true;
-                    print("Key is Opening " + hit.GetComponent<Collider>().name);
+                    print("Key is Opening " + hit.name);
 
-                    hit.GetComponent<Collider>().GetComponent<Rigidbody>().isKinematic = false;
-                    hit.GetComponent<Collider>().GetComponent<DoorRotate>().enabled = true;
+                    hit.GetComponent<Rigidbody>().isKinematic = false;
+                    hit.GetComponent<DoorRotate>().enabled = true;
                     GetComponent<AudioSource>().PlayOneShot(dooropensound);
                     GameObject.FindWithTag("MainCamera").GetComponent<EnemySpawner>().enabled = true;
                 }
             }
         }
-        if (hit.GetComponent<Collider>().tag == "Wall")
+        if (hit.tag == "Wall")
         {
             if (GetComponentInParent<Animator>().GetCurrentAnimatorStateInfo(0).IsTag("Action"))
             {
@@ -1917,25 +1917,25 @@ public class HeroController : MonoBehaviour
                     wallbreakcount = 0;
                     isWallBreaked = true;
                     GetComponent<AudioSource>().PlayOneShot(wallbreaksound);
-                    print("Hammer is Hitting " + hit.GetComponent<Collider>().name);
-                    hit.GetComponent<Collider>().gameObject.AddComponent<Rigidbody>();
-                    hit.GetComponent<Collider>().gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
-                    hit.GetComponent<Collider>().transform.GetChild(0).gameObject.AddComponent<BoxCollider>();
-                    hit.GetComponent<Collider>().transform.GetChild(0).gameObject.AddComponent<Rigidbody>();
-                    hit.GetComponent<Collider>().transform.GetChild(0).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
-                    hit.GetComponent<Collider>().transform.GetChild(1).gameObject.AddComponent<BoxCollider>();
-                    hit.GetComponent<Collider>().transform.GetChild(1).gameObject.AddComponent<Rigidbody>();
-                    hit.GetComponent<Collider>().transform.GetChild(1).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
-                    hit.GetComponent<Collider>().transform.GetChild(2).gameObject.AddComponent<BoxCollider>();
-                    hit.GetComponent<Collider>().transform.GetChild(2).gameObject.AddComponent<Rigidbody>();
-                    hit.GetComponent<Collider>().transform.GetChild(2).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
-                    hit.GetComponent<Collider>().transform.GetChild(3).gameObject.AddComponent<BoxCollider>();
-                    hit.GetComponent<Collider>().transform.GetChild(3).gameObject.AddComponent<Rigidbody>();
-                    hit.GetComponent<Collider>().transform.GetChild(3).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
-                    hit.GetComponent<Collider>().transform.GetChild(4).gameObject.AddComponent<BoxCollider>();
-                    hit.GetComponent<Collider>().transform.GetChild(4).gameObject.AddComponent<Rigidbody>();
-                    hit.GetComponent<Collider>().transform.GetChild(4).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
-                    hit.GetComponent<Collider>().GetComponent<BoxCollider>().enabled = false;
+                    print("Hammer is Hitting " + hit.name);
+                    hit.gameObject.AddComponent<Rigidbody>();
+                    hit.gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
+                    hit.transform.GetChild(0).gameObject.AddComponent<BoxCollider>();
+                    hit.transform.GetChild(0).gameObject.AddComponent<Rigidbody>();
+                    hit.transform.GetChild(0).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
+                    hit.transform.GetChild(1).gameObject.AddComponent<BoxCollider>();
+                    hit.transform.GetChild(1).gameObject.AddComponent<Rigidbody>();
+                    hit.transform.GetChild(1).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
+                    hit.transform.GetChild(2).gameObject.AddComponent<BoxCollider>();
+                    hit.transform.GetChild(2).gameObject.AddComponent<Rigidbody>();
+                    hit.transform.GetChild(2).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
+                    hit.transform.GetChild(3).gameObject.AddComponent<BoxCollider>();
+                    hit.transform.GetChild(3).gameObject.AddComponent<Rigidbody>();
+                    hit.transform.GetChild(3).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
+                    hit.transform.GetChild(4).gameObject.AddComponent<BoxCollider>();
+                    hit.transform.GetChild(4).gameObject.AddComponent<Rigidbody>();
+                    hit.transform.GetChild(4).gameObject.GetComponent<Rigidbody>().AddForce(transform.forward * 50f);
+                    hit.GetComponent<BoxCollider>().enabled = false;
                 }
             }
         }

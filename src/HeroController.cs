@@ -1203,7 +1203,7 @@ public class HeroController : MonoBehaviour
         hammerused.GetComponent<CapsuleCollider>().enabled = true;
     }
 
-    //Wepon MainBar Methods
+    //Weapon MainBar Methods
 
     public void BarRod()
     {

@@ -4,7 +4,7 @@ using UnityEngine.AI;
 using UnityEngine.UI;
 using Xunit;
 
-// E1-E6, F1-F2 and P1-P6: enemies, the punch fight and projectiles on the frame loop, with the
+// Enemies, the punch fight and projectiles on the frame loop, with the
 // collisions and raycast targets the engine would give them.
 public class EnemyTests : Scene
 {

@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// H1-H10 and HH: HeroController's buttons by SendMessage, its hits and pickups as the host's
+// HeroController's buttons by SendMessage, its hits and pickups as the host's
 // collision messages, herohealth by its Update.
 public class HeroTests : Scene
 {

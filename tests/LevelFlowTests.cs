@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// L1-L9: the level's start, Btn_Play, the timer, the intros, level selection and loading, the
+// The level's start, Btn_Play, the timer, the intros, level selection and loading, the
 // dialogs and the spawners.
 public class LevelFlowTests : Scene
 {

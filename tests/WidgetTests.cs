@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-// U1-U4, S1-S2: loading widgets, spinners, crosshairs, the keyboard joystick and the props.
+// Loading widgets, spinners, crosshairs, the keyboard joystick and the props.
 public class WidgetTests : Scene
 {
     static GameObject Widget()

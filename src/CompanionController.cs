@@ -35,23 +35,23 @@ public class CompanionController : MonoBehaviour
         enemies = GameObject.FindGameObjectsWithTag("Enemy");
         // Cleared each frame, so the companion punches only while an enemy is in reach.
         CompanionAnimator.SetBool("isPunch", false);
-        foreach (GameObject EnemyAtack in enemies)
+        foreach (GameObject enemy in enemies)
         {
             // Reach is each enemy's own stopping distance, so every Enemy needs a NavMeshAgent,
             // Animator and AudioSource.
-            if (Vector3.Distance(EnemyAtack.transform.position, transform.position) <= EnemyAtack.GetComponent<NavMeshAgent>().stoppingDistance)
+            if (Vector3.Distance(enemy.transform.position, transform.position) <= enemy.GetComponent<NavMeshAgent>().stoppingDistance)
             {
-                if (EnemyAtack != null)
+                if (enemy != null)
                 {
                     // With several enemies in reach, the companion ends up facing the last in the
                     // list.
-                    this.transform.LookAt(EnemyAtack.transform.position);
+                    this.transform.LookAt(enemy.transform.position);
                     print("Print Companion Attacking...");
                     CompanionAnimator.SetBool("isPunch", true);
                     CompanionAnimator.SetBool("isRuning", false);
                     CompanionAnimator.SetBool("isidle", false);
-                    EnemyAtack.GetComponent<Animator>().SetBool("isReact", true);
-                    EnemyAtack.GetComponent<AudioSource>().PlayOneShot(hitsound);
+                    enemy.GetComponent<Animator>().SetBool("isReact", true);
+                    enemy.GetComponent<AudioSource>().PlayOneShot(hitsound);
 
                 }
 

@@ -7,18 +7,18 @@ using System.Collections;
 /// </summary>
 public class loadingbar : MonoBehaviour
 {
-	AsyncOperation asych;
+	AsyncOperation loadOperation;
 	private RectTransform rectComponent;
 	private UnityEngine.UI.Image imageComp;
 	public float speed;
 	// Use this for initialization
 	IEnumerator Start ()
 	{
-		asych = Application.LoadLevelAsync ("level"+LevelSelection.lnumber);
+		loadOperation = Application.LoadLevelAsync ("level"+LevelSelection.lnumber);
 		rectComponent = GetComponent<RectTransform>();
 		imageComp = rectComponent.GetComponent<UnityEngine.UI.Image>();
 		imageComp.fillAmount = 0;
-		yield return asych; 
+		yield return loadOperation; 
 		
 	}
 	
@@ -26,7 +26,7 @@ public class loadingbar : MonoBehaviour
 	void Update ()
 	{
 		if (imageComp.fillAmount != 1) {
-			imageComp.fillAmount = asych.progress;
+			imageComp.fillAmount = loadOperation.progress;
 		} else {
 			imageComp.fillAmount = 0;
 		}

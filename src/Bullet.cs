@@ -15,7 +15,7 @@ public class Bullet : MonoBehaviour
         // Lifetime is real time, ignoring timeScale; at normal speed it travels 1.6 units.
         if (Time.realtimeSinceStartup - startTime < 2.0f)
         {
-            transform.Translate(new Vector3(0, 0, 1) * 0.8f * Time.deltaTime);
+            transform.Translate(Vector3.forward * 0.8f * Time.deltaTime);
         }
         else
         {
